@@ -290,8 +290,8 @@ public class Scene
         CenaManager prices = managers.AddComponent<CenaManager>();
         girl = managers.AddComponent<GirlClass>();
         gm = managers.AddComponent<GameManager>();
-        coins = managers.AddComponent<CoinsManager>();
         AudioManager audio = managers.AddComponent<AudioManager>();
+        coins = managers.AddComponent<CoinsManager>();
         FacebookManager fb = managers.AddComponent<FacebookManager>();
         VisitPageManager visit = managers.AddComponent<VisitPageManager>();
         DownloadInstallManager download = managers.AddComponent<DownloadInstallManager>();
@@ -373,9 +373,9 @@ public class Scene
         {
             Strip(panel, "BottomParts/BottomScroll/ContentBottom", new[] { "!skirt_blue", "jeans/jeans_belt", "shorts" }).gameObject,
             Strip(panel, "Shoes/ShoeScroll/ContentScoll", new[] { "!shoe_heel/heel_strap", "shoe_heel/heel_bow", "sneaker" }).gameObject,
-            Strip(panel, "Dresses/DresseScroller/ContentScoll", new[] { "!dress_green", "dress_red/dress_red_lace/dress_red_bow", "dress_blue/dress_blue_lace" }).gameObject,
+            Strip(panel, "Dresses/DresseScroller/ContentScoll", new[] { "!dress_green", "dress_red/dress_red_lace/dress_red_bow", "dress_blue/dress_blue_lace", "dress_red/dress_red_lace" }).gameObject,
             Strip(panel, "TShirt/TShirtParts/ContentScoll", new[] { "!top_white", "top_white#FF80C0FF", "top_stripe/top_stripe_pocket" }).gameObject,
-            Strip(panel, "Belts/DresseScroller/ContentScoll", new[] { "!belt_thin", "belt_wide/belt_wide_buckle/belt_wide_gem", "belt_chain/belt_chain_link" }).gameObject,
+            Strip(panel, "Belts/DresseScroller/ContentScoll", new[] { "!belt_thin", "belt_wide/belt_wide_buckle/belt_wide_gem", "belt_chain/belt_chain_link", "belt_wide/belt_wide_buckle" }).gameObject,
             Strip(panel, "Necklace/AccessoriesScroll/ContentScoll", new[] { "!pearls", "chain/chain_pendant" }).gameObject,
             Strip(panel, "Glasses/GlassesScroll/ContentScoll", new[] { "!sunglasses", "round_glasses/round_tint" }).gameObject,
             Strip(panel, "Purses/PurseScroll/ContentScoll", new[] { "!clutch", "bag/bag_strap/bag_charm", "tote/tote_strap/tote_charm/tote_tag" }).gameObject,

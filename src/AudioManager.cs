@@ -16,9 +16,6 @@ public class AudioManager : MonoBehaviour
     private static GameObject shutter;
     private static GameObject addMoney;
     private static GameObject buy;
-    /// <summary>
-    /// Nothing here assigns popout, so PlayPopout stays silent unless it is set elsewhere.
-    /// </summary>
     private static GameObject popout;
     
     void Start()
@@ -27,6 +24,7 @@ public class AudioManager : MonoBehaviour
         shutter = GameObject.Find("SoundShutter");
         buy = GameObject.Find("SoundBuy");
         addMoney = GameObject.Find("SoundAddMoney");
+        popout = GameObject.Find("SoundPopout");
 
         // Audio defaults to 1, so a missing key means sound on; only a stored 0 mutes.
         if(PlayerPrefs.GetInt("Audio", 1) == 0)

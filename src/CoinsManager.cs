@@ -136,14 +136,17 @@ public class CoinsManager : MonoBehaviour
 
         if (data.objName != string.Empty)
         {
-            // Only shoes show a back image, taken from ShoesBackground's current position.
-            if (data.objName == "Shoes")
+            // Shoes and the veil show a back image, taken from their back strip's current position.
+            if (data.objName == "Shoes" || data.objName == "HairAccessories3Front")
             {
                 Image back = null;
                 switch (data.objName)
                 {
                     case "Shoes":
                         back = ShoesBackground.instance.getBackImage();
+                        break;
+                    case "HairAccessories3Front":
+                        back = ClothesBackground.instance.getBackImage();
                         break;
                     default:
                         break;

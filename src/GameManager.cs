@@ -114,9 +114,8 @@ public class GameManager : MonoBehaviour {
 				objectContainer.hairContainer.GetComponent<Image>().sprite = dataToSet.image.sprite;
 				objectContainer.hairContainer.GetComponent<Image>().color = dataToSet.image.color;
 				break;
-			// Choosing bottoms clears the dress and its first child layer, because a dress and
-			// separates are never shown together. The dress's second child layer is not cleared
-			// here.
+			// Choosing bottoms clears the dress and its child layers, because a dress and
+			// separates are never shown together.
 			case "BottomParts":
 				objectContainer.bottomPartsContainerDressUp.GetComponent<Image>().sprite = dataToSet.image.sprite;
 				objectContainer.bottomPartsContainerDressUp.GetComponent<Image>().color = dataToSet.image.color;
@@ -127,6 +126,7 @@ public class GameManager : MonoBehaviour {
 				// and .gameObject throws if that child is missing.
 				GameObject b = objectContainer.dressesContainerDressUp.transform.Find("Image").gameObject;
 				b.GetComponent<Image>().sprite = objectContainer.clearDressUp.GetComponent<Image>().sprite;
+				b.transform.Find("Image").GetComponent<Image>().sprite = objectContainer.clearDressUp.GetComponent<Image>().sprite;
 				GameObject a;
 				// When the source item has no second layer, the slot's own second layer has to be
 				// blanked. Otherwise the previous item's overlay would stay on top of the new
@@ -231,6 +231,7 @@ public class GameManager : MonoBehaviour {
 				objectContainer.dressesContainerDressUp.GetComponent<Image>().sprite = objectContainer.clearDressUp.GetComponent<Image>().sprite;
 				b = objectContainer.dressesContainerDressUp.transform.Find("Image").gameObject;
 				b.GetComponent<Image>().sprite = objectContainer.clearDressUp.GetComponent<Image>().sprite;
+				b.transform.Find("Image").GetComponent<Image>().sprite = objectContainer.clearDressUp.GetComponent<Image>().sprite;
 				if(dataToSet.image.transform.Find("Image") != null){
 					a = dataToSet.image.transform.Find("Image").gameObject;
 					b = objectContainer.tshirtContainerDressUp.transform.Find("Image").gameObject;
@@ -355,8 +356,7 @@ public class GameManager : MonoBehaviour {
 					b.GetComponent<Image>().sprite = objectContainer.clearDressUp.GetComponent<Image>().sprite;
 				}
 				break;
-			// Picking a front veil always blanks the back veil slot. No shown item sets the back
-			// veil, so after this it stays clear.
+			// The back part of the veil comes from ClothesBackground, as the shoes' back part does.
 			case "HairAccessories3Front":
 				objectContainer.hairAccessories3FrontContainerDressUp.GetComponent<Image>().sprite = dataToSet.image.sprite;
 				objectContainer.hairAccessories3FrontContainerDressUp.GetComponent<Image>().color = dataToSet.image.color;
@@ -369,7 +369,8 @@ public class GameManager : MonoBehaviour {
 					b = objectContainer.hairAccessories3FrontContainerDressUp.transform.Find("Image").gameObject;
 					b.GetComponent<Image>().sprite = objectContainer.clearDressUp.GetComponent<Image>().sprite;
 				}
-				objectContainer.hairAccessories3BackContainerDressUp.GetComponent<Image>().sprite = objectContainer.clearDressUp.GetComponent<Image>().sprite;
+				objectContainer.hairAccessories3BackContainerDressUp.GetComponent<Image>().sprite = ClothesBackground.instance.getBackImage().sprite;
+				objectContainer.hairAccessories3BackContainerDressUp.GetComponent<Image>().color = ClothesBackground.instance.getBackImage().color;
 				break;
 			}
 
@@ -532,6 +533,7 @@ public class GameManager : MonoBehaviour {
 			case(Buttons.veil):
 				checkDataForBuy(dataToSet);
 				objectContainer.hairAccessories3FrontContainerDressUp.SetActive(true);
+				objectContainer.hairAccessories3BackContainerDressUp.SetActive(true);
 				break;
 			case(Buttons.purses):
 				checkDataForBuy(dataToSet);
@@ -1072,8 +1074,8 @@ public class GameManager : MonoBehaviour {
 	/// use clearDressUp, not clearCapture.
 	/// </summary>
 	public void ClearCapture(){
-		if(File.Exists(Path.Combine(Application.dataPath,"temp.png"))) { 
-			File.Delete(Path.Combine(Application.dataPath,"temp.png"));
+		if(File.Exists(Path.Combine(Application.persistentDataPath,"temp.png"))) { 
+			File.Delete(Path.Combine(Application.persistentDataPath,"temp.png"));
 		}
 		objectContainer.handsContainerCapture.GetComponent<Image>().sprite = objectContainer.clearCapture.GetComponent<Image>().sprite;
 		objectContainer.girlContainerCapture.GetComponent<Image>().sprite = objectContainer.clearCapture.GetComponent<Image>().sprite;

@@ -380,7 +380,7 @@ public class GirlClass :MonoBehaviour {
 					Color.TryParseHexString (girl.shoes [3], ref color);
 					temp2.GetComponent<Image> ().color = color;
 					break;
-				} else if (image.transform.Find ("Image") != null && girl.bottom [2] == "clear_texture") {
+				} else if (image.transform.Find ("Image") != null && girl.shoes [2] == "clear_texture") {
 					GameObject temp2 = objC.shoesContainerDressUp.GetComponent<Image> ().transform.Find ("Image").gameObject;
 					temp2.GetComponent<Image> ().sprite = objC.clearDressUp.GetComponent<Image>().sprite;
 					break;
@@ -420,7 +420,7 @@ public class GirlClass :MonoBehaviour {
 						temp5.GetComponent<Image> ().color = color;
 					}
 					if (temp.transform.Find ("Image") != null && girl.dresses [4] == "clear_texture") {
-						GameObject temp5 = objC.dressesContainerDressUp.GetComponent<Image> ().transform.Find ("Image").gameObject;
+						GameObject temp5 = objC.dressesContainerDressUp.GetComponent<Image> ().transform.Find ("Image/Image").gameObject;
 						temp5.GetComponent<Image> ().sprite = objC.clearDressUp.GetComponent<Image>().sprite;
 						break;
 					}
@@ -454,7 +454,7 @@ public class GirlClass :MonoBehaviour {
 						temp5.GetComponent<Image> ().color = color;
 					}
 					if (temp.transform.Find ("Image") != null && girl.belts [4] == "clear_texture") {
-						GameObject temp5 = objC.beltsContainerDressUp.GetComponent<Image> ().transform.Find ("Image").gameObject;
+						GameObject temp5 = objC.beltsContainerDressUp.GetComponent<Image> ().transform.Find ("Image/Image").gameObject;
 						temp5.GetComponent<Image> ().sprite = objC.clearDressUp.GetComponent<Image>().sprite;
 						break;
 					}
@@ -557,13 +557,13 @@ public class GirlClass :MonoBehaviour {
 
 						}
 						if (temp.transform.Find ("Image") != null && girl.purses [6] == "clear_texture") {
-							GameObject temp7 = objC.pursesContainerDressUp.GetComponent<Image> ().transform.Find ("Image").gameObject;
+							GameObject temp7 = objC.pursesContainerDressUp.GetComponent<Image> ().transform.Find ("Image/Image/Image").gameObject;
 							temp7.GetComponent<Image> ().sprite = objC.clearDressUp.GetComponent<Image>().sprite;
 							break;
 						}
 					}
 					if (temp.transform.Find ("Image") != null && girl.purses [4] == "clear_texture") {
-						GameObject temp5 = objC.pursesContainerDressUp.GetComponent<Image> ().transform.Find ("Image").gameObject;
+						GameObject temp5 = objC.pursesContainerDressUp.GetComponent<Image> ().transform.Find ("Image/Image").gameObject;
 						temp5.GetComponent<Image> ().sprite = objC.clearDressUp.GetComponent<Image>().sprite;
 						break;
 					}

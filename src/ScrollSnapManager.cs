@@ -320,6 +320,7 @@ public class ScrollSnapManager : MonoBehaviour {
                     case "HairAccessories3Front":
                         CheckForLocked(images[minImageNum].sprite.name, images[minImageNum].color.ToHexStringRGBA(), minImageNum, true);
                         setData(minImageNum);
+                        ClothesBackground.instance.setPosition(minImageNum);
                         break;
                 }
                 GameManager.instance.setData(data);

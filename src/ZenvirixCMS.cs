@@ -633,6 +633,7 @@ public class ZenvirixCMS : MonoBehaviour
         GameObject goFind = GameObject.Find("IN App Holder IOS");
         if (goFind)
         {
+            goFind.GetComponent<UnityEngine.UI.Text>().text = unlockAllPrice;
         }
     }
 
