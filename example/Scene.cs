@@ -428,8 +428,9 @@ public class Scene
         frameParticles.ps.AddComponent<ParticleSystem>();
         GameObject capButtons = Go("Buttons", capture.gameObject);
         Btn("Camera", capButtons, () => screenshots.takePicture());
-        Btn("Frame", capButtons, () => gm.toggleCapture(frame),
-            () => { if (frame.activeSelf) frameParticles.PlayParticle(); else frameParticles.StopParticle(); });
+        bool frameOn = false;
+        Btn("Frame", capButtons, () => frameOn = !frameOn, () => gm.toggleCapture(frame), () => gm.FrameOn(frameOn),
+            () => { if (frameOn) frameParticles.PlayParticle(); else frameParticles.StopParticle(); });
         Btn("Save", capButtons, () => girl.fillWithData(), () => girl.SaveGirl());
         Btn("Back", capButtons, () => mm.SetNextMenu(dressUp), () => mm.ShowMenu(blackScreen));
         Btn("StartOver", capButtons, () => gm.ClearCapture(), () => gm.resetDressUp(), () => mm.SetNextMenu(main), () => mm.ShowMenu(blackScreen));

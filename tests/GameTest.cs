@@ -35,6 +35,36 @@ public abstract class GameTest : IDisposable
         return Start();
     }
 
+    /// <summary>Opens a chooser, moves it on by taps in the right half, and closes it.</summary>
+    protected void Pick(string button, int taps = 0)
+    {
+        scene.Click(button);
+        scene.Wait(1.2f);
+        for (int i = 0; i < taps; i++)
+        {
+            scene.Tap(900, 960);
+            scene.Wait(0.3f);
+        }
+        scene.Wait(1f);
+        scene.Click(button);
+        scene.Wait(1.2f);
+    }
+
+    /// <summary>A navigation button, then the black screen's fade.</summary>
+    protected void Go(string button)
+    {
+        scene.Click(button);
+        scene.Wait(1.5f);
+    }
+
+    /// <summary>An object by its path under the Canvas, shown or not.</summary>
+    protected GameObject At(string path) { return scene.mm.transform.parent.Find("Canvas/" + path).gameObject; }
+
+    protected static void Own(params string[] sprites)
+    {
+        foreach (string s in sprites) PlayerPrefs.SetString(s + " FFFFFFFF", string.Empty);
+    }
+
     protected string Log() { string s = log.ToString(); log.GetStringBuilder().Clear(); return s; }
 
     protected static string SpriteOf(GameObject go, string path = null)
