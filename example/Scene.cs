@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Facebook;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
