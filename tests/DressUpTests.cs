@@ -44,10 +44,7 @@ public class DressUpTests : GameTest
     {
         Start(() => Own("chain"));
         Go("Next");
-        scene.Click("NecklacesButton");
-        scene.Wait(1.2f);
-        scene.Tap(900, 960);
-        scene.Wait(1.2f);
+        Open("NecklacesButton", 1);
         scene.Click("DressesButton");
         Assert.False(scene.strips["Necklace"].gameObject.activeSelf);
         Assert.True(scene.oc.necklaceContainerDressUp.activeSelf);
@@ -138,10 +135,7 @@ public class DressUpTests : GameTest
         Assert.Equal(bought ? coins - 50 : coins, PlayerPrefs.GetInt("Coins"));
         Assert.Equal(bought, PlayerPrefs.HasKey("dress_red FFFFFFFF"));
         Assert.Equal(bought ? "dress_red" : "clear_texture", SpriteOf(scene.oc.dressesContainerDressUp));
-        scene.Click("DressesButton");
-        scene.Wait(1.2f);
-        scene.Tap(900, 960);
-        scene.Wait(0.5f);
+        Open("DressesButton", 1);
         Assert.Equal(!bought, scene.strips["Dresses"].scrollContent.transform.Find("Image2/LockItem").gameObject.activeSelf);
     }
 

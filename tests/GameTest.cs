@@ -35,8 +35,8 @@ public abstract class GameTest : IDisposable
         return Start();
     }
 
-    /// <summary>Opens a chooser, moves it on by taps in the right half, and closes it.</summary>
-    protected void Pick(string button, int taps = 0)
+    /// <summary>Opens a chooser and moves it on by taps in the right half.</summary>
+    protected void Open(string button, int taps = 0)
     {
         scene.Click(button);
         scene.Wait(1.2f);
@@ -46,6 +46,12 @@ public abstract class GameTest : IDisposable
             scene.Wait(0.3f);
         }
         scene.Wait(1f);
+    }
+
+    /// <summary>Opens a chooser, moves it on by taps, and closes it with its own button.</summary>
+    protected void Pick(string button, int taps = 0)
+    {
+        Open(button, taps);
         scene.Click(button);
         scene.Wait(1.2f);
     }

@@ -49,10 +49,7 @@ public class ScreenTests : GameTest
     {
         Start();
         Go("Next");
-        scene.Click("DressesButton");
-        scene.Wait(1.2f);
-        scene.Tap(900, 960);
-        scene.Wait(1f);
+        Open("DressesButton", 1);
         scene.Click("Next");
         Assert.False(scene.strips["Dresses"].gameObject.activeSelf);
         Assert.True(scene.oc.buyPanelDressUp.activeSelf);

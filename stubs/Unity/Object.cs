@@ -172,9 +172,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
-
         /// <summary>A child by name, or a path of names separated by '/'; inactive children count.</summary>
         public Transform Find(string path)
         {
