@@ -86,6 +86,7 @@ public class GameManager : MonoBehaviour {
 	public void cancelScroll(){
 		cancelingScroll = true;
 		buttonClicked ((int)oldFlag);
+		cancelingScroll = false;
 	}
 
 	public void buyData(){

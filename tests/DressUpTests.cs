@@ -61,6 +61,20 @@ public class DressUpTests : GameTest
     }
 
     [Fact]
+    public void CancelOnAnOwnedItemLeavesTheNextLockedItemItsBuyDialog()
+    {
+        Start();
+        Go("Next");
+        Open("DressesButton");
+        scene.Click("CancelScrollDressUp");
+        scene.Wait(1.2f);
+        Pick("DressesButton", 1);
+        Assert.True(scene.oc.buyPanelDressUp.activeSelf);
+        Assert.Equal("dress_red", SpriteOf(scene.coins.buyDressUp.gameObject));
+        Assert.Equal("50", scene.coins.buyValue.text);
+    }
+
+    [Fact]
     public void DressAndSeparatesExcludeEachOtherWithAllTheirLayers()
     {
         Start(() => Own("dress_red", "jeans"));
