@@ -305,6 +305,9 @@ public class CoinsManager : MonoBehaviour
                 }
             }
 
+            // Nothing was bought, so no scroll item stays pending for the next dialog.
+            dataToBuy.objName = string.Empty;
+
             switch (GameManager.instance.current)
             {
                 case Buttons.load:

@@ -5,9 +5,8 @@ public class DisableSavedNotification : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        // Invoke is queued again every frame while open, so TurnOff runs repeatedly about 2.5 s
-        // after each frame.
-        if (this.GetComponent<Animator>().GetBool("IsOpen") == true)
+        // One TurnOff is queued while open, so the notification closes 2.5 s after it opened.
+        if (this.GetComponent<Animator>().GetBool("IsOpen") == true && !IsInvoking("TurnOff"))
         {
             this.Invoke("TurnOff", 2.5f);
         }

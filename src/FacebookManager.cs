@@ -77,6 +77,11 @@ public class FacebookManager : MonoBehaviour {
 
 	void afterLogin(FBResult r)
 	{
+		// A cancelled or failed login posts nothing and keeps the caption.
+		if(!FB.IsLoggedIn)
+		{
+			return;
+		}
 		// Reads the outfit picture saved as temp.png in persistent data.
 		byte[] imageBytes = File.ReadAllBytes(Path.Combine(Application.persistentDataPath,"temp.png"));
 		

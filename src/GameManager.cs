@@ -1174,12 +1174,17 @@ public class GameManager : MonoBehaviour {
 
 	/// <summary>
 	/// With t=true, an open chooser is closed first; current then makes checkDataForBuy reopen this
-	/// with t=false after the item is resolved.
+	/// with t=false after the item is resolved. Makeup and skin tone have no pending buy, so the load
+	/// screen opens straight away.
 	/// </summary>
 	public void loadClicked(bool t){
 		if (t) {
 			MenuManager.instance.PlayStopAnimationChangeMenu();
-			if ((int)oldFlag != 0) {
+			if(oldFlag == Buttons.skintone || oldFlag == Buttons.makeup){
+				cancelChooser ();
+				loadClicked(false);
+			}
+			else if ((int)oldFlag != 0) {
 				current = Buttons.load;
 				cancelChooser ();
 			} else {

@@ -210,6 +210,7 @@ public class GirlClass :MonoBehaviour {
                 tex.LoadImage(fileData);
                 TextureScale.Bilinear(tex, tex.width / 3, tex.height / 3);
                 fileData = tex.EncodeToPNG();
+                Destroy(tex);
                 File.WriteAllBytes(Application.persistentDataPath + "/Save1.png", fileData);
             }
             mm.PlayOpenInAnimation(success);
@@ -227,6 +228,7 @@ public class GirlClass :MonoBehaviour {
                 tex.LoadImage(fileData);
                 TextureScale.Bilinear(tex, tex.width / 3, tex.height / 3);
                 fileData = tex.EncodeToPNG();
+                Destroy(tex);
                 File.WriteAllBytes(Application.persistentDataPath + "/Save2.png", fileData);
             }
             mm.PlayOpenInAnimation(success);
@@ -243,6 +245,7 @@ public class GirlClass :MonoBehaviour {
                 tex.LoadImage(fileData);
                 TextureScale.Bilinear(tex, tex.width / 3, tex.height / 3);
                 fileData = tex.EncodeToPNG();
+                Destroy(tex);
                 File.WriteAllBytes(Application.persistentDataPath + "/Save3.png", fileData);
             }
             mm.PlayOpenInAnimation(success);
@@ -259,6 +262,7 @@ public class GirlClass :MonoBehaviour {
                 tex.LoadImage(fileData);
                 TextureScale.Bilinear(tex, tex.width / 3, tex.height / 3);
                 fileData = tex.EncodeToPNG();
+                Destroy(tex);
                 File.WriteAllBytes(Application.persistentDataPath + "/Save4.png", fileData);
             }
             mm.PlayOpenInAnimation(success);
@@ -275,6 +279,7 @@ public class GirlClass :MonoBehaviour {
                 tex.LoadImage(fileData);
                 TextureScale.Bilinear(tex, tex.width / 3, tex.height / 3);
                 fileData = tex.EncodeToPNG();
+                Destroy(tex);
                 File.WriteAllBytes(Application.persistentDataPath + "/Save5.png", fileData);
             }
             mm.PlayOpenInAnimation(success);
@@ -732,7 +737,7 @@ public class GirlClass :MonoBehaviour {
 			xml.Add (XElement.Parse ("<xml>" + girl + "</xml>"));
 			makeup [0] = objC.makeUpContainerCapture.GetComponent<Image>().sprite.name;
 			xml.Add (XElement.Parse ("<xml>" + makeup [0] + "</xml>"));
-			GameObject temp = objC.earingsContainerCapture.transform.Find ("Image").gameObject;
+			GameObject temp = objC.makeUpContainerCapture.transform.Find ("Image").gameObject;
 			makeup[1] = temp.GetComponent<Image> ().sprite.name;
 			xml.Add (XElement.Parse ("<xml>" + makeup [1] + "</xml>"));
 			hair = objC.hairContainerCapture.GetComponent<Image>().sprite.name;

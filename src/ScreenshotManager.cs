@@ -11,6 +11,9 @@ public class ScreenshotManager : MonoBehaviour {
 
     public Image framed;
 
+    // The shown shot; its sprite and texture are freed when the next shot replaces it.
+    Sprite shot;
+
     /// <summary>
     /// Javna funkcija koja se poziva komandom
     /// </summary>
@@ -88,6 +91,12 @@ public class ScreenshotManager : MonoBehaviour {
         /// prikazuje se sprite
         /// </summary>
         framed.sprite = sp;
+        if (shot != null)
+        {
+            Destroy(shot.texture);
+            Destroy(shot);
+        }
+        shot = sp;
 
         // The shutter plays only after the sprite has been shown in framed.
         AudioManager.PlayShutter();

@@ -9,7 +9,7 @@ public class StopCoinParticle : MonoBehaviour {
 	void Update () {
 
         //if is playing
-        if(GetComponent<ParticleSystem> ().isPlaying)
+        if(GetComponent<ParticleSystem> ().isPlaying && !IsInvoking("DisableParticle"))
         {
             //Invoke after 2 seconds
             Invoke("DisableParticle", 2f);

@@ -42,6 +42,13 @@ public class ZenvirixCMS : MonoBehaviour
     #region Unity lifecycle
 	void Awake()
 	{
+		// A copy kept from an earlier load of the scene stays the only one.
+		if (instance != null && instance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
+		instance = this;
         // The native side sends messages to a GameObject by name, so the object is renamed to
         // "ZenvirixCMS" to receive them.
         gameObject.name = GetType().Name;//NAME OF CLASS IN PLAYER

@@ -15,12 +15,11 @@ public class screenshot_ : MonoBehaviour
     public static string ScreenShotName(int width, int height)
     {
 
-        // Only {0} is used, so width and height are not in the name; two shots within the same
-        // second overwrite one file.
-        return string.Format("{0}/" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".png",
+        // The milliseconds keep two shots within the same second apart.
+        return string.Format("{0}/{3}_{1}x{2}.png",
                              Application.dataPath,
                              width, height,
-                             System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss"));
+                             System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss-fff"));
     }
 
     public void TakeHiResShot()
@@ -44,9 +43,10 @@ public class screenshot_ : MonoBehaviour
             screenShot.ReadPixels(new Rect(0, 0, resWidth, resHeight), 0, 0);
             Camera.main.targetTexture = null;
             RenderTexture.active = null; // added to avoid errors
-            // The render texture is freed every shot; screenShot is never destroyed.
+            // Both textures are freed every shot.
             Destroy(rt);
             byte[] bytes = screenShot.EncodeToPNG();
+            Destroy(screenShot);
             string filename = ScreenShotName(resWidth, resHeight);
             System.IO.File.WriteAllBytes(filename, bytes);
             Debug.Log(string.Format("Took screenshot to: {0}", filename));

@@ -154,6 +154,22 @@ public class DressUpTests : GameTest
     }
 
     [Fact]
+    public void ABuyTooDearForTheCoinsLeavesNoItemPendingForTheNextBuy()
+    {
+        Start(() => PlayerPrefs.SetInt("Coins", 20));
+        Go("Next");
+        Pick("DressesButton", 1);
+        scene.Click("Buy");
+        Go("Back");
+        Open("MakeUp");
+        scene.Click("Face2");
+        scene.Click("Buy");
+        Assert.Equal(10, PlayerPrefs.GetInt("Coins"));
+        Assert.Equal("Ui_face_2", SpriteOf(scene.coins.buyDressUp.gameObject));
+        Assert.Equal("10", scene.coins.buyValue.text);
+    }
+
+    [Fact]
     public void BackStripFollowsItsFrontStripAndClosesWithIt()
     {
         Start();

@@ -55,6 +55,10 @@ public class ServiceTests : GameTest
         Go("Next");
         scene.Click("Camera");
         scene.Type("Caption", "my look");
+        FB.cancelLogin = true;
+        scene.Click("ShareFacebook");
+        Assert.DoesNotContain("POST", Log());
+        Assert.Equal("my look", TextOf(scene.Find("Caption")));
         scene.Click("ShareFacebook");
         string log = Log();
         Assert.Contains("POST me/photos message=\"my look\" files=1", log);
@@ -107,6 +111,8 @@ public class ServiceTests : GameTest
     public void CmsAsksForAppStartUntilReadyAndReadsNativeMessages()
     {
         Start();
+        // A second load of the scene brings a second copy; the kept one stays the only one.
+        new GameObject("CMS").AddComponent<ZenvirixCMS>();
         scene.Wait(3.1f);
         scene.Send("ZenvirixCMS", "isActionLoadedResult", "NotReady#AppStart");
         scene.Wait(3.1f);
@@ -187,7 +193,7 @@ public class ServiceTests : GameTest
         Start();
         scene.Key(KeyCode.K);
         string shot = Directory.GetFiles(Application.dataPath, "*.png").Single();
-        Assert.Matches(@"\d{4}-\d\d-\d\d_\d\d-\d\d-\d\d\.png$", shot);
+        Assert.Matches(@"\d{4}-\d\d-\d\d_\d\d-\d\d-\d\d-\d{3}_1275x1650\.png$", shot);
         Texture2D tex = new Texture2D(2, 2);
         tex.LoadImage(File.ReadAllBytes(shot));
         Assert.Equal((1275, 1650), (tex.width, tex.height));

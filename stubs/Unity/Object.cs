@@ -218,6 +218,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
+        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
         public static void print(object message) { Debug.Log(message); }
     }
