@@ -80,7 +80,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void cancelChooser(){
-		buttonClicked (((int)oldFlag));
+		buttonClicked ((int)oldFlag);
 	}
 
 	public void cancelScroll(){
@@ -447,16 +447,16 @@ public class GameManager : MonoBehaviour {
 		Buttons b = (Buttons)value;
 		print (b);
 		//FIRST BUTTON CLICKED
-		if ((int)oldFlag == (int)Buttons.closed) {
+		if (oldFlag == Buttons.closed) {
 			setContainerFalse(b);
 			oldFlag = b;
-			if((int)b != (int)Buttons.closed){
+			if(b != Buttons.closed){
 				resetButton.SetActive (false);
 				resetButtonDressUp.SetActive(false);
 			}
 			// Makeup and skin tone have no cancel-scroll button, because they keep separate
 			// preview containers.
-			if(b != Buttons.makeup && b != Buttons.skintone && (int)b != (int)Buttons.closed){
+			if(b != Buttons.makeup && b != Buttons.skintone && b != Buttons.closed){
 				cancelScrollButton.SetActive(true);
 				cancelScrollButtonDressUp.SetActive(true);
 			}
@@ -655,75 +655,75 @@ public class GameManager : MonoBehaviour {
 	/// a delay that matches the chooser animation, instead of right away.
 	/// </summary>
 	public void setContainerFalse(Buttons i){
-		switch ((int)i) {
-		case (int)Buttons.load:
+		switch (i) {
+		case Buttons.load:
 			break;
-		case (int)Buttons.hair:
+		case Buttons.hair:
 			StartCoroutine(WaitForHair());
 			break;
 		// Makeup and skin tone keep hair visible and show their preview layer above the live one.
-		case (int)Buttons.makeup:
+		case Buttons.makeup:
 			loadButton.SetActive(false);
 			resetButton.SetActive (false);
 			objectContainer.hairContainer.SetActive(true);
 			objectContainer.makeUpContainerPreview.SetActive(true);
 			checkMakeUpLock ();
 			break;
-		case (int)Buttons.skintone:
+		case Buttons.skintone:
 			loadButton.SetActive(false);
 			resetButton.SetActive (false);
 			objectContainer.hairContainer.SetActive(true);
 			objectContainer.girlContainerPreview.SetActive(true);
 			objectContainer.handsContainerPreview.SetActive(true);
 			break;
-		case (int)Buttons.nextmain:
+		case Buttons.nextmain:
 			break;
-		case (int)Buttons.backdressup:
+		case Buttons.backdressup:
 			break;
-		case (int)Buttons.belts:
+		case Buttons.belts:
 			objectContainer.beltsContainerDressUp.SetActive(false);
 			break;
-		case (int)Buttons.hairaccess:
+		case Buttons.hairaccess:
 			objectContainer.hairAccessoriesContainerDressUp.SetActive(false);
 			break;
-		case (int)Buttons.bracelets:
+		case Buttons.bracelets:
 			objectContainer.braceletsContainerDressUp.SetActive(false);
 			break;
-		case (int)Buttons.earings:
+		case Buttons.earings:
 			objectContainer.earingsContainerDressUp.SetActive(false);
 			break;
-		case (int)Buttons.glasses:
+		case Buttons.glasses:
 			objectContainer.glassesContainerDressUp.SetActive(false);
 			break;
-		case (int)Buttons.necklaces:
+		case Buttons.necklaces:
 			objectContainer.necklaceContainerDressUp.SetActive(false);
 			break;
 		// A dress covers the separates, so all three slots are hidden.
-		case (int)Buttons.dresses:
+		case Buttons.dresses:
 			objectContainer.dressesContainerDressUp.SetActive(false);
 			objectContainer.tshirtContainerDressUp.SetActive(false);
 			objectContainer.bottomPartsContainerDressUp.SetActive(false);
 			break;
-		case (int)Buttons.tshirt:
+		case Buttons.tshirt:
 			objectContainer.tshirtContainerDressUp.SetActive(false);
 			objectContainer.dressesContainerDressUp.SetActive(false);
 			break;
-		case (int)Buttons.bottom:
+		case Buttons.bottom:
 			objectContainer.bottomPartsContainerDressUp.SetActive(false);
 			objectContainer.dressesContainerDressUp.SetActive(false);
 			break;
-		case (int)Buttons.shoes:
+		case Buttons.shoes:
 			objectContainer.shoesContainerDressUp.SetActive(false);
 			objectContainer.shoesContainerBackDressUp.SetActive(false);
 			break;
-		case (int)Buttons.veil:
+		case Buttons.veil:
 			objectContainer.hairAccessories3FrontContainerDressUp.SetActive(false);
 			objectContainer.hairAccessories3BackContainerDressUp.SetActive(false);
 			break;
-		case (int)Buttons.purses:
+		case Buttons.purses:
 			objectContainer.pursesContainerDressUp.SetActive(false);
 			break;
-		case (int)Buttons.nextdressup:
+		case Buttons.nextdressup:
 			break;
 		}
 	}
@@ -1184,7 +1184,7 @@ public class GameManager : MonoBehaviour {
 				cancelChooser ();
 				loadClicked(false);
 			}
-			else if ((int)oldFlag != 0) {
+			else if (oldFlag != Buttons.closed) {
 				current = Buttons.load;
 				cancelChooser ();
 			} else {
@@ -1211,7 +1211,7 @@ public class GameManager : MonoBehaviour {
 				mainOver ();
 				MenuManager.instance.ShowMenu (blackScreen);
 			}
-			else if ((int)oldFlag != 0) {
+			else if (oldFlag != Buttons.closed) {
 				current = Buttons.nextmain;
 				cancelChooser ();
 				mainOver ();
@@ -1229,7 +1229,7 @@ public class GameManager : MonoBehaviour {
 	public void backDressUpClicked(bool t){
 		if (t) {
 			MenuManager.instance.PlayStopAnimationChangeMenu();
-			if ((int)oldFlag != 0) {
+			if (oldFlag != Buttons.closed) {
 				current = Buttons.backdressup;
 				cancelChooser ();
 			} else {
@@ -1245,7 +1245,7 @@ public class GameManager : MonoBehaviour {
 	public void nextDressUpClicked(bool t){
 		if (t) {
 			MenuManager.instance.PlayStopAnimationChangeMenu();
-			if ((int)oldFlag != 0) {
+			if (oldFlag != Buttons.closed) {
 				current = Buttons.nextdressup;
 				cancelChooser ();
 			} else {
