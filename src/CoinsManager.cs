@@ -69,26 +69,26 @@ public class CoinsManager : MonoBehaviour
     {   
 	    // The label holds the shown value and is parsed every frame, so it must only ever hold an
 	    // integer. It counts toward curCoins and is clamped at the end.
-	    if(int.Parse(text.text.ToString()) != curCoins)
+	    if(int.Parse(text.text) != curCoins)
         {
-            if (int.Parse(text.text.ToString()) < curCoins)
+            if (int.Parse(text.text) < curCoins)
             {
                 // The +1 means it rises at least one coin per frame even at a low speed or a short
                 // frame, e.g. speed 100 at 0.016 s moves 1.6 + 1, truncated to 2.
-                text.text = ((int)(int.Parse(text.text.ToString()) + this.speedOfCoinsChanging * Time.deltaTime+1)).ToString();
+                text.text = ((int)(int.Parse(text.text) + this.speedOfCoinsChanging * Time.deltaTime+1)).ToString();
 
-                if(int.Parse(text.text.ToString()) > curCoins)
+                if(int.Parse(text.text) > curCoins)
                 {
                     text.text = curCoins.ToString();
                 }
             }
-            else if(int.Parse(text.text.ToString()) > curCoins)
+            else if(int.Parse(text.text) > curCoins)
             {
                 // No +1 here: if speed * deltaTime is under 1, truncation leaves the value
                 // unchanged and the count down stalls.
-                text.text = ((int)(int.Parse(text.text.ToString()) - this.speedOfCoinsChanging * Time.deltaTime)).ToString();
+                text.text = ((int)(int.Parse(text.text) - this.speedOfCoinsChanging * Time.deltaTime)).ToString();
 
-                if (int.Parse(text.text.ToString()) < curCoins)
+                if (int.Parse(text.text) < curCoins)
                 {
                     text.text = curCoins.ToString();
                 }
@@ -108,8 +108,8 @@ public class CoinsManager : MonoBehaviour
         if (itemName.StartsWith("Ui_face"))
         {
 
-            buyDressUp.GetComponent<Image>().sprite = ObjectContainer.instance.makeUpContainerPreview.GetComponent<Image>().sprite;
-            buyDressUp.GetComponent<Image>().color = Color.white;
+            buyDressUp.sprite = ObjectContainer.instance.makeUpContainerPreview.GetComponent<Image>().sprite;
+            buyDressUp.color = Color.white;
             GameObject t = buyDressUp.transform.Find("Image").gameObject;
             t.GetComponent<Image>().sprite = ObjectContainer.instance.clearDressUp.GetComponent<Image>().sprite;
             t = t.transform.Find("Image").gameObject;
@@ -162,8 +162,8 @@ public class CoinsManager : MonoBehaviour
 
             // The dialog preview assumes three nested "Image" children under buyDressUp; a
             // shallower hierarchy throws.
-            buyDressUp.GetComponent<Image>().sprite = data.image.sprite;
-            buyDressUp.GetComponent<Image>().color = data.image.color;
+            buyDressUp.sprite = data.image.sprite;
+            buyDressUp.color = data.image.color;
 
             if(data.image.transform.Find("Image") != null)
             {
