@@ -82,9 +82,7 @@ public class ScrollSnapManager : MonoBehaviour {
         images =shellSort(images, images.Length);
         for (int i = 0; i < images.Length; i++)
         {
-            GameObject parentInMethode;
-            parentInMethode = images[i].transform.Find("LockItem").gameObject;
-            lockedImage[i] = parentInMethode.GetComponent<Image>();
+            lockedImage[i] = images[i].transform.Find("LockItem").GetComponent<Image>();
             
         }
         // CheckForLocked indexes bgImages, so a row needs a BgHolder with one Image per item.
@@ -149,8 +147,7 @@ public class ScrollSnapManager : MonoBehaviour {
         print(obj.name);
 
         //Get Distance
-        int imageLenth = images.Length;
-        distance = new float[imageLenth];
+        distance = new float[images.Length];
         objectContainer = ObjectContainer.instance;
         //Get distance between image 0 and image 1
         imageDistance = (int)Mathf.Abs(images[1].GetComponent<RectTransform>().anchoredPosition.x - images[0].GetComponent<RectTransform>().anchoredPosition.x);
@@ -344,26 +341,18 @@ public class ScrollSnapManager : MonoBehaviour {
             {
                 case "BottomParts":
                     objectContainer.handsContainerDressUp.SetActive(false);
-                    string name = images[minImageNum].sprite.name;
-                    Color color = images[minImageNum].color;
-                    CheckForLocked(name, color.ToHexStringRGBA(), minImageNum, true);
+                    CheckForLocked(images[minImageNum].sprite.name, images[minImageNum].color.ToHexStringRGBA(), minImageNum, true);
                     break;
                 case "TShirt":
-                    string nameT = images[minImageNum].sprite.name;
-                    Color colorT = images[minImageNum].color;
-                    CheckForLocked(nameT, colorT.ToHexStringRGBA(), minImageNum, true);
+                    CheckForLocked(images[minImageNum].sprite.name, images[minImageNum].color.ToHexStringRGBA(), minImageNum, true);
                     objectContainer.handsContainerDressUp.SetActive(false);
                     break;
                 case "Dresses":
-                    string nameD = images[minImageNum].sprite.name;
-                    Color colorD = images[minImageNum].color;
-                    CheckForLocked(nameD, colorD.ToHexStringRGBA(), minImageNum, true);
+                    CheckForLocked(images[minImageNum].sprite.name, images[minImageNum].color.ToHexStringRGBA(), minImageNum, true);
                     objectContainer.handsContainerDressUp.SetActive(false);
                     break;
                 case "Purses":
-                    string nameP = images[minImageNum].sprite.name;
-                    Color colorP = images[minImageNum].color;
-                    CheckForLocked(nameP, colorP.ToHexStringRGBA(), minImageNum, false);
+                    CheckForLocked(images[minImageNum].sprite.name, images[minImageNum].color.ToHexStringRGBA(), minImageNum, false);
                     objectContainer.handsContainerDressUp.SetActive(false);
                     break;
                 default:
