@@ -126,9 +126,9 @@ public class FacebookManager : MonoBehaviour {
 		case "ShareToInstagram":
 		case "ShareToTwitter":
 			Debug.Log("ShareTo: " + function);
-			using(AndroidJavaClass objDressUp = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using(AndroidJavaClass cls = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
-				using(AndroidJavaObject objActivity = objDressUp.GetStatic<AndroidJavaObject>("currentActivity"))
+				using(AndroidJavaObject objActivity = cls.GetStatic<AndroidJavaObject>("currentActivity"))
 				{
 					// The case label is the Java method name called on the activity.
 					objActivity.Call(function, Application.persistentDataPath  + "/temp.png", "Dress Up 2D");

@@ -40,7 +40,7 @@ public class GameManager : MonoBehaviour {
 		instance = this;
 	}
 		
-	Color defaulHairColor;
+	Color defaultHairColor;
 
 	// Use this for initialization
 	void Start () {
@@ -54,7 +54,7 @@ public class GameManager : MonoBehaviour {
 		makeUpimages = GirlClass.instance.getImages (makeUpContent, makeUpimages);
 		makeUpimages = GirlClass.instance.getMakeUpImages (makeUpimages);
 
-		defaulHairColor = objectContainer.hairContainer.GetComponent<Image> ().color;
+		defaultHairColor = objectContainer.hairContainer.GetComponent<Image> ().color;
 	}
 	
 	// Update is called once per frame
@@ -376,8 +376,8 @@ public class GameManager : MonoBehaviour {
 			}
 
 			// current holds a screen change that was deferred while a chooser was open. Once the
-			// owned item has been applied, the change is carried out with t=false, which skips the
-			// chooser check, and then current is cleared so it runs only once.
+			// owned item has been applied, the change is carried out with checkChooser=false, which
+			// skips the chooser check, and then current is cleared so it runs only once.
 			switch (current) {
 			case Buttons.load:
 				loadClicked(false);
@@ -430,9 +430,9 @@ public class GameManager : MonoBehaviour {
 		changeInteraction (true);
 	}
 
-	void changeInteraction(bool t){
+	void changeInteraction(bool interactable){
 		foreach (Button b in listButtons) {
-			b.interactable = t;
+			b.interactable = interactable;
 		}
 	}
 
@@ -861,7 +861,7 @@ public class GameManager : MonoBehaviour {
 		one.GetComponent<Image>().sprite = makeUpDefault;
 		
 		objectContainer.hairContainer.GetComponent<Image>().sprite = hairDefault;
-		objectContainer.hairContainer.GetComponent<Image>().color = defaulHairColor;
+		objectContainer.hairContainer.GetComponent<Image>().color = defaultHairColor;
 	}
 
 	/// <summary>
@@ -1150,8 +1150,8 @@ public class GameManager : MonoBehaviour {
 		resetMain ();
 	}
 
-	public void FrameOn(bool t){
-		frame = t;
+	public void FrameOn(bool on){
+		frame = on;
 	}
 
 	/// <summary>
@@ -1173,12 +1173,12 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// With t=true, an open chooser is closed first; current then makes checkDataForBuy reopen this
-	/// with t=false after the item is resolved. Makeup and skin tone have no pending buy, so the load
-	/// screen opens straight away.
+	/// With checkChooser=true, an open chooser is closed first; current then makes checkDataForBuy
+	/// reopen this with checkChooser=false after the item is resolved. Makeup and skin tone have no
+	/// pending buy, so the load screen opens straight away.
 	/// </summary>
-	public void loadClicked(bool t){
-		if (t) {
+	public void loadClicked(bool checkChooser){
+		if (checkChooser) {
 			MenuManager.instance.PlayStopAnimationChangeMenu();
 			if(oldFlag == Buttons.skintone || oldFlag == Buttons.makeup){
 				cancelChooser ();
@@ -1202,8 +1202,8 @@ public class GameManager : MonoBehaviour {
 	/// categories defer the change through current. For those, mainOver runs here and runs again in
 	/// the deferred call.
 	/// </summary>
-	public void nextMainClicked(bool t){
-		if (t) {
+	public void nextMainClicked(bool checkChooser){
+		if (checkChooser) {
 			Debug.Log("Idi dalje");
 			MenuManager.instance.PlayStopAnimationChangeMenu();
 			if(oldFlag == Buttons.skintone || oldFlag == Buttons.makeup){
@@ -1226,8 +1226,8 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 	
-	public void backDressUpClicked(bool t){
-		if (t) {
+	public void backDressUpClicked(bool checkChooser){
+		if (checkChooser) {
 			MenuManager.instance.PlayStopAnimationChangeMenu();
 			if (oldFlag != Buttons.closed) {
 				current = Buttons.backdressup;
@@ -1242,8 +1242,8 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 	
-	public void nextDressUpClicked(bool t){
-		if (t) {
+	public void nextDressUpClicked(bool checkChooser){
+		if (checkChooser) {
 			MenuManager.instance.PlayStopAnimationChangeMenu();
 			if (oldFlag != Buttons.closed) {
 				current = Buttons.nextdressup;

@@ -103,10 +103,10 @@ public class GirlClass :MonoBehaviour {
 	/// "BgHolder", in hierarchy order. The images argument is only overwritten and never read. A
 	/// child without an Image component adds a null entry, which the loops in LoadGirl skip.
 	/// </summary>
-	public Image[] getImages(GameObject gm, Image[] images)
+	public Image[] getImages(GameObject scrollContent, Image[] images)
 	{
 		System.Collections.ArrayList temp = new System.Collections.ArrayList ();
-		foreach (Transform child in gm.transform) {
+		foreach (Transform child in scrollContent.transform) {
 			if (child.name != "BgHolder") {
 				temp.Add (child.gameObject.GetComponent<Image> ());
 			}

@@ -155,17 +155,17 @@ public class ScrollSnapManager : MonoBehaviour {
 
     /// <summary>
     /// An item counts as unlocked when PlayerPrefs has the key sprite name + space + color string.
-    /// When t is false, the hands container is also shown for unlocked items and hidden for locked
-    /// ones.
+    /// Unless leaveHands is set, the hands container is also shown for unlocked items and hidden for
+    /// locked ones.
     /// </summary>
-    public void CheckForLocked(string name, string color, int position, bool t = true)
+    public void CheckForLocked(string name, string color, int position, bool leaveHands = true)
     {
         
         if (PlayerPrefs.HasKey(name +" " + color))
         {
             lockedImage[position].gameObject.SetActive(false);
             bgImages[position].gameObject.SetActive(false);
-            if (!t)
+            if (!leaveHands)
             {
                 objectContainer.handsContainerDressUp.SetActive(true);
             }
@@ -174,7 +174,7 @@ public class ScrollSnapManager : MonoBehaviour {
         {
             lockedImage[position].gameObject.SetActive(true);
             bgImages[position].gameObject.SetActive(true);
-            if (!t)
+            if (!leaveHands)
             {
                 objectContainer.handsContainerDressUp.SetActive(false);
             }
