@@ -335,9 +335,9 @@ public class GirlClass :MonoBehaviour {
                 // Catalogue items with an inner "Image" child copy that layer; items without one
                 // get the clear sprite, so no inner layer is left from an earlier outfit.
                 if (image.transform.Find ("Image") != null) {
-					GameObject temp = objC.makeUpContainer.GetComponent<Image> ().transform.Find ("Image").gameObject;
-					GameObject temp2 = image.transform.Find ("Image").gameObject;
-					temp.GetComponent<Image> ().sprite = temp2.GetComponent<Image> ().sprite;
+					GameObject temp = image.transform.Find ("Image").gameObject;
+					GameObject temp2 = objC.makeUpContainer.GetComponent<Image> ().transform.Find ("Image").gameObject;
+					temp2.GetComponent<Image> ().sprite = temp.GetComponent<Image> ().sprite;
                     temp = objC.makeUpContainerDressUp.GetComponent<Image>().transform.Find("Image").gameObject;
                     temp.GetComponent<Image>().sprite = temp2.GetComponent<Image>().sprite;
                 } else {
