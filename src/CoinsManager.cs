@@ -100,10 +100,10 @@ public class CoinsManager : MonoBehaviour
     /// Opens the buy dialog. Only makeup names (Ui_face...) set the preview and price here; other
     /// items must already have been set by buyFromScrollEnd.
     /// </summary>
-    public void askForBuyAll(string s, string c)
+    public void askForBuyAll(string name, string color)
     {
-        itemName = s;
-        color = c;
+        itemName = name;
+        this.color = color;
 
         if (itemName.StartsWith("Ui_face"))
         {
