@@ -863,23 +863,20 @@ public class GirlClass :MonoBehaviour {
             shoes[5] = objC.shoesContainerBackCapture.GetComponent<Image>().color.ToHexStringRGBA();
             xml.Add(XElement.Parse("<xml>" + shoes[4] + "</xml>"));
             xml.Add(XElement.Parse("<xml>" + shoes[5] + "</xml>"));
-            // From here shoes[0..5] are reused to hold the front and back hair-accessory values,
-            // and these six go out as elements 52..57, which Load reads into veil. The shoes
-            // values were already written as elements 28..31, 50 and 51. So after this method,
-            // shoes in memory holds hair-accessory data, not shoe data.
-            shoes[0] = objC.hairAccessories3FrontContainerCapture.GetComponent<Image>().sprite.name;
-            shoes[1] = objC.hairAccessories3FrontContainerCapture.GetComponent<Image>().color.ToHexStringRGBA();
+            // The front and back veil values go out as elements 52..57, which Load reads into veil.
+            veil[0] = objC.hairAccessories3FrontContainerCapture.GetComponent<Image>().sprite.name;
+            veil[1] = objC.hairAccessories3FrontContainerCapture.GetComponent<Image>().color.ToHexStringRGBA();
             temp = objC.hairAccessories3FrontContainerCapture.transform.Find("Image").gameObject;
-            shoes[2] = temp.GetComponent<Image>().sprite.name;
-            shoes[3] = temp.GetComponent<Image>().color.ToHexStringRGBA();
-            shoes[4] = objC.hairAccessories3BackContainerCapture.GetComponent<Image>().sprite.name;
-            shoes[5] = objC.hairAccessories3BackContainerCapture.GetComponent<Image>().color.ToHexStringRGBA();
-            xml.Add(XElement.Parse("<xml>" + shoes[0] + "</xml>"));
-            xml.Add(XElement.Parse("<xml>" + shoes[1] + "</xml>"));
-            xml.Add(XElement.Parse("<xml>" + shoes[2] + "</xml>"));
-            xml.Add(XElement.Parse("<xml>" + shoes[3] + "</xml>"));
-            xml.Add(XElement.Parse("<xml>" + shoes[4] + "</xml>"));
-            xml.Add(XElement.Parse("<xml>" + shoes[5] + "</xml>"));
+            veil[2] = temp.GetComponent<Image>().sprite.name;
+            veil[3] = temp.GetComponent<Image>().color.ToHexStringRGBA();
+            veil[4] = objC.hairAccessories3BackContainerCapture.GetComponent<Image>().sprite.name;
+            veil[5] = objC.hairAccessories3BackContainerCapture.GetComponent<Image>().color.ToHexStringRGBA();
+            xml.Add(XElement.Parse("<xml>" + veil[0] + "</xml>"));
+            xml.Add(XElement.Parse("<xml>" + veil[1] + "</xml>"));
+            xml.Add(XElement.Parse("<xml>" + veil[2] + "</xml>"));
+            xml.Add(XElement.Parse("<xml>" + veil[3] + "</xml>"));
+            xml.Add(XElement.Parse("<xml>" + veil[4] + "</xml>"));
+            xml.Add(XElement.Parse("<xml>" + veil[5] + "</xml>"));
             // Deeper layers are appended last, as elements 58..65, not next to their first four
             // values. Load expects them at these positions.
             xml.Add(XElement.Parse("<xml>" + dresses[4] + "</xml>"));
